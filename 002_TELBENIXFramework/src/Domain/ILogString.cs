@@ -1,0 +1,7 @@
+namespace TELBENIX.Framework.Domain
+{
+   public interface ILogString
+    {
+         string ToLogString();
+    }
+}
