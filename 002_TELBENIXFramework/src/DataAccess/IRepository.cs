@@ -81,7 +81,7 @@ namespace TELBENIX.Framework.DataAccess
          /// <summary>
          /// 依据查询参数获取一页数据(仅限测试)
          /// </summary>
-        Response<T> GetResponse(AdvancedQueryObject<T> queryobj);
+        Response<T> GetResponse(Query.Client.QueryObject<T> queryobj);
 
 
         /// <summary>

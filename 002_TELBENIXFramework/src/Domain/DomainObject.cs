@@ -1,6 +1,7 @@
 using System;
 using TELBENIX.Framework.Validation;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace TELBENIX.Framework.Domain
 {

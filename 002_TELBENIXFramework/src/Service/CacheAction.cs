@@ -101,7 +101,7 @@ namespace TELBENIX.Framework.Service
         public T Get<T>(string key)
                    where T : class
         {
-            if (String.IsNullOrEmpty(key))
+            if (string.IsNullOrEmpty(key))
                 return null;
 
             // When the hit condition fails, null is returned and the repository is never
