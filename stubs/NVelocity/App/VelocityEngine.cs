@@ -1,0 +1,53 @@
+// 替身：NVelocity 的引擎（见 VelocityContext.cs 顶部说明：只合并引用，不支持指令，只有文件资源加载器）。
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using NVelocity.Runtime;
+
+namespace NVelocity.App
+{
+    /// <summary>
+    /// 模板引擎
+    /// </summary>
+    public class VelocityEngine
+    {
+        private readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+
+        /// <summary>
+        /// 设置引擎属性（键见 RuntimeConstants）
+        /// </summary>
+        public void SetProperty(string key, object value)
+        {
+            _properties[key] = value;
+        }
+
+        /// <summary>
+        /// 初始化引擎
+        /// </summary>
+        public void Init()
+        {
+        }
+
+        /// <summary>
+        /// 合并模板字符串，写入 writer
+        /// </summary>
+        public bool Evaluate(VelocityContext context, TextWriter writer, string logTag, string inString)
+        {
+            new Template(inString).Merge(context, writer);
+            return true;
+        }
+
+        /// <summary>
+        /// 从文件资源路径按编码读取模板
+        /// </summary>
+        public Template GetTemplate(string name, string encoding)
+        {
+            object path;
+            if (!_properties.TryGetValue(RuntimeConstants.FILE_RESOURCE_LOADER_PATH, out path))
+            {
+                path = ".";
+            }
+            return new Template(File.ReadAllText(Path.Combine((string)path, name), Encoding.GetEncoding(encoding)));
+        }
+    }
+}
