@@ -95,7 +95,7 @@ namespace TELBENIX.Framework.Email
                     _errorMsg = "邮件内容不能为空！";
                     return false;
                 }
-                else if (!(_content.Content.Length > 0))
+                else if (_content.ReceiveEmails.Count == 0)
                 {
                     _errorMsg = "收件人地址不能为空！";
                     return false;
