@@ -159,6 +159,7 @@ namespace TELBENIX.Framework.Service
         /// <param name="target"></param>
         protected virtual void SetToCache(string key, object target)
         {
+            Cache.ExpirationSenconds = ExpirationSenconds;
             Cache.Add(key, target);
         }
 
