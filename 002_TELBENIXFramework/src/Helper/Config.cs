@@ -159,7 +159,7 @@ namespace TELBENIX.Framework.Helper
             {
                 // Depends on GetRootConfiguration, so it fails outside a web host, where that
                 // method returns null.
-                SmtpSection smtpSection = NetSectionGroup.GetSectionGroup(GetRootConfiguration()).MailSettings.Smtp;
+                SmtpSection smtpSection = ((NetSectionGroup)GetRootConfiguration().GetSectionGroup("system.net")).MailSettings.Smtp;
                 return smtpSection.From;
             }
         }
