@@ -18,7 +18,7 @@ namespace TELBENIX.Framework.Validation
         /// <returns></returns>
         public IValidationResult Validate(Type type, object target)
         {
-            var validator = ValidationFactory.CreateValidator(type);
+            var validator = Microsoft.Practices.EnterpriseLibrary.Validation.ValidationFactory.CreateValidator(type);
             var result = validator.Validate(target);
             return GetResult(result);
         }
@@ -27,7 +27,7 @@ namespace TELBENIX.Framework.Validation
         {
             // Both attributes and configuration supply the rules here, while the non-generic
             // overload uses the factory's default source.
-            var validator = ValidationFactory.CreateValidator<T>(ValidationSpecificationSource.Both);
+            var validator = Microsoft.Practices.EnterpriseLibrary.Validation.ValidationFactory.CreateValidator<T>(ValidationSpecificationSource.Both);
             var result = validator.Validate(target);
             return GetResult(result);
         }
