@@ -10,9 +10,39 @@ namespace TELBENIX.Framework.Tests
 {
     public class CacheTests
     {
-        static ICache Create(bool entLib)
+        // Under Mono, HttpRuntime (NetCache's store) swaps the process's configuration system for the web one,
+        // so each test runs in an application domain of its own and App.config stays readable for the others.
+        static void InOwnDomain(CrossAppDomainDelegate body, bool entLib = false)
         {
-            return entLib ? CacheFactory.CreateEntLibCache() : CacheFactory.CreateNetCache();
+            var domain = AppDomain.CreateDomain("cache", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("entLib", entLib);
+                domain.SetData("body", body);
+                domain.DoCallBack(RunBody);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        // xunit's assertion exceptions cannot cross domains: pass their text on.
+        static void RunBody()
+        {
+            try
+            {
+                ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("body"))();
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+        }
+
+        static ICache Create()
+        {
+            return (bool)AppDomain.CurrentDomain.GetData("entLib") ? CacheFactory.CreateEntLibCache() : CacheFactory.CreateNetCache();
         }
 
         // NetCache drops an entry on a file change asynchronously (a FileSystemWatcher under Mono), so wait for it.
@@ -27,7 +57,12 @@ namespace TELBENIX.Framework.Tests
         [Theory, InlineData(false), InlineData(true)]
         public void AddGetContainsRemoveAndClear(bool entLib)
         {
-            var cache = Create(entLib);
+            InOwnDomain(AddGetContainsRemoveAndClearIn, entLib);
+        }
+
+        static void AddGetContainsRemoveAndClearIn()
+        {
+            var cache = Create();
             string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString();
             cache.Add(a, "甲");
             cache.Add(b, "乙");
@@ -45,7 +80,12 @@ namespace TELBENIX.Framework.Tests
         [Theory, InlineData(false), InlineData(true)]
         public void EntryExpiresAfterItsSeconds(bool entLib)
         {
-            var cache = Create(entLib);
+            InOwnDomain(EntryExpiresAfterItsSecondsIn, entLib);
+        }
+
+        static void EntryExpiresAfterItsSecondsIn()
+        {
+            var cache = Create();
             cache.ExpirationSenconds = 1;
             var key = Guid.NewGuid().ToString();
             cache.Add(key, "值");
@@ -56,10 +96,15 @@ namespace TELBENIX.Framework.Tests
         [Theory, InlineData(false), InlineData(true)]
         public void EntryGoesWhenItsFileChanges(bool entLib)
         {
+            InOwnDomain(EntryGoesWhenItsFileChangesIn, entLib);
+        }
+
+        static void EntryGoesWhenItsFileChangesIn()
+        {
             var path = Path.GetTempFileName();
             try
             {
-                var cache = Create(entLib);
+                var cache = Create();
                 cache.DependencyFilePath = path;
                 var key = Guid.NewGuid().ToString();
                 cache.Add(key, "值");
@@ -84,6 +129,11 @@ namespace TELBENIX.Framework.Tests
 
         [Fact]
         public void CacheActionReadsRepositoryOnceThenCache()
+        {
+            InOwnDomain(CacheActionIn);
+        }
+
+        static void CacheActionIn()
         {
             var action = new ProductAction { ExpirationSenconds = 1 };
             var key = Guid.NewGuid().ToString();
