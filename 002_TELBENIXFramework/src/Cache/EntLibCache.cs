@@ -8,67 +8,15 @@ namespace TELBENIX.Framework.Cache
     /// <summary>
     /// EntLib缓存（Enterprise Library缓存模块）
     /// </summary>
-    public class EntLibCache : ICache
+    public class EntLibCache : CacheBase, ICache
     {
-        int _time;
         ICacheManager _cacheManager;
-
-        /// <summary>
-        /// 缓存过期时间（以秒为单位）
-        /// </summary>
-        public int ExpirationSenconds
-        {
-            get
-            {
-                return _time;
-            }
-            set
-            {
-                _time = value;
-            }
-        }
-
-        /// <summary>
-        /// 缓存过期时间（以分钟为单位）
-        /// </summary>
-        public int ExpirationMinutes
-        {
-            get
-            {
-                return _time / 60;
-            }
-            set
-            {
-                _time = value * 60;
-            }
-        }
-
-        /// <summary>
-        /// 缓存过期时间（以小时为单位）
-        /// </summary>
-        public int ExpirationHours
-        {
-            get
-            {
-                return _time / 60 / 60;
-            }
-            set
-            {
-                _time = value * 60 * 60;
-            }
-        }
-
-        /// <summary>
-        /// 缓存依赖文件路径, 文件修改后缓存失效
-        /// </summary>
-        public string DependencyFilePath { get; set; }
 
         /// <summary>
         /// EntLib缓存构造函数
         /// </summary>
         public EntLibCache()
         {
-            ExpirationHours = 1;
             // Qualified: inside this namespace CacheFactory is the framework's own factory.
             _cacheManager = Microsoft.Practices.EnterpriseLibrary.Caching.CacheFactory.GetCacheManager();
         }
@@ -87,7 +35,7 @@ namespace TELBENIX.Framework.Cache
         public void Add(string key, object target)
         {
             var expirations = new List<ICacheItemExpiration>();
-            expirations.Add(new AbsoluteTime(TimeSpan.FromSeconds(_time)));
+            expirations.Add(new AbsoluteTime(TimeSpan.FromSeconds(ExpirationSenconds)));
             if (!string.IsNullOrEmpty(DependencyFilePath))
             {
                 expirations.Add(new FileDependency(DependencyFilePath));

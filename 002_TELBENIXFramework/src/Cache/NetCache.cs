@@ -9,68 +9,8 @@ namespace TELBENIX.Framework.Cache
     /// <summary>
     /// NET Framework缓存（HttpRuntime.Cache，非Web程序中也可使用）
     /// </summary>
-    public class NetCache : ICache
+    public class NetCache : CacheBase, ICache
     {
-        int _time;
-
-        /// <summary>
-        /// 缓存过期时间（以秒为单位）
-        /// </summary>
-        public int ExpirationSenconds
-        {
-            get
-            {
-                return _time;
-            }
-            set
-            {
-                _time = value;
-            }
-        }
-
-        /// <summary>
-        /// 缓存过期时间（以分钟为单位）
-        /// </summary>
-        public int ExpirationMinutes
-        {
-            get
-            {
-                return _time / 60;
-            }
-            set
-            {
-                _time = value * 60;
-            }
-        }
-
-        /// <summary>
-        /// 缓存过期时间（以小时为单位）
-        /// </summary>
-        public int ExpirationHours
-        {
-            get
-            {
-                return _time / 60 / 60;
-            }
-            set
-            {
-                _time = value * 60 * 60;
-            }
-        }
-
-        /// <summary>
-        /// 缓存依赖文件路径, 文件修改后缓存失效
-        /// </summary>
-        public string DependencyFilePath { get; set; }
-
-        /// <summary>
-        /// NET Framework缓存构造函数
-        /// </summary>
-        public NetCache()
-        {
-            ExpirationHours = 1;
-        }
-
         /// <summary>
         /// 是否存在指定键的缓存
         /// </summary>
@@ -95,7 +35,7 @@ namespace TELBENIX.Framework.Cache
             {
                 dependency = new CacheDependency(DependencyFilePath);
             }
-            HttpRuntime.Cache.Insert(key, target, dependency, DateTime.Now.AddSeconds(_time), System.Web.Caching.Cache.NoSlidingExpiration);
+            HttpRuntime.Cache.Insert(key, target, dependency, DateTime.Now.AddSeconds(ExpirationSenconds), System.Web.Caching.Cache.NoSlidingExpiration);
         }
 
         /// <summary>
