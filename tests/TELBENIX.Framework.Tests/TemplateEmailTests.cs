@@ -33,15 +33,6 @@ namespace TELBENIX.Framework.Tests
             return t;
         }
 
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         /// <summary>字符串模板与文件模板（按 Encoding 读取）合并键、字典、对象名数据；Save 写文件；无模板得空串。</summary>
         [Fact]
         public void RendersStringAndFileTemplatesAndSaves()
@@ -72,7 +63,7 @@ namespace TELBENIX.Framework.Tests
         [Fact]
         public void SendsTemplateMailWithAttachment()
         {
-            int port = FreePort();
+            int port = FreePort.Next();
             string attachment = Path.GetTempFileName();
             ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port)
             {
@@ -124,7 +115,7 @@ namespace TELBENIX.Framework.Tests
         {
             IEmail mail = EmailManager.CreateEmail();
             mail.Sender.SmtpHost = "127.0.0.1";
-            mail.Sender.SmtpPort = FreePort();
+            mail.Sender.SmtpPort = FreePort.Next();
             mail.Sender.SenderEmailAddress = "from@example.com";
             mail.Content.Caption = caption;
             mail.Content.Content = content;

@@ -14,15 +14,6 @@ namespace TELBENIX.Framework.Tests
 {
     public class WebProxyTests
     {
-        static int[] FreePorts(int count)
-        {
-            var listeners = Enumerable.Range(0, count).Select(i => new TcpListener(IPAddress.Loopback, 0)).ToList();
-            listeners.ForEach(l => l.Start());
-            int[] ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-            listeners.ForEach(l => l.Stop());
-            return ports;
-        }
-
         static Process StartTinyproxy(int port, string extra)
         {
             string conf = Path.Combine(Path.GetTempPath(), "tinyproxy-" + port + ".conf");
@@ -56,7 +47,7 @@ namespace TELBENIX.Framework.Tests
         [Fact]
         public void AnonymousHosts_AreTheUsableProxiesThatHideTheClient()
         {
-            int[] ports = FreePorts(4);
+            int[] ports = FreePort.Take(4);
             int transparent = ports[0], anonymous = ports[1], dead = ports[2], page = ports[3];
             var check = new HttpListener();
             check.Prefixes.Add("http://127.0.0.1:" + page + "/");
