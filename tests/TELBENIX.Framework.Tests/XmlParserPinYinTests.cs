@@ -91,6 +91,7 @@ namespace TELBENIX.Framework.Tests
         [Theory]
         [InlineData("中国abc", "ZGabc")]
         [InlineData("亍兀", "CW")]
+        [InlineData("学习", "XX")]
         [InlineData("丌", "")]
         public void InitialsFromCodeTableThenFile(string text, string initials)
         {

@@ -261,7 +261,7 @@ namespace TELBENIX.Framework.Helper
             {
                 return "W";
             }
-            else if ((unicode >= 52980) && (unicode <= 53640))
+            else if ((unicode >= 52980) && (unicode <= 53688))
             {
                 return "X";
             }
