@@ -36,8 +36,14 @@ namespace TELBENIX.Framework.Tests
             var service = new WebProxySerice();
             var calls = new List<List<WebProxyHost>>();
             var done = new ManualResetEvent(false);
-            service.ExcuteByAnonymousHosts(hosts => { calls.Add(hosts); done.Set(); });
+            Action<List<WebProxyHost>> callback = hosts => { lock (calls) calls.Add(hosts); done.Set(); };
+            service.ExcuteByAnonymousHosts(callback);
             done.WaitOne(20000);
+            // A second run on the same service calls back once more, after all of its checks.
+            done.Reset();
+            service.ExcuteByAnonymousHosts(callback);
+            done.WaitOne(20000);
+            Thread.Sleep(1000);
             List<WebProxyHost> all = null;
             service.ExcuteByAllHosts(hosts => all = hosts);
             Func<List<WebProxyHost>, string> show = hosts => string.Join(",", hosts.Select(h => h.Port + (h.UseAble ? " " + h.Type : " -")));
@@ -91,7 +97,7 @@ namespace TELBENIX.Framework.Tests
                 check.Close();
             }
             string all = string.Format("{0} Transparent,{1} Anonymous,{2} -", transparent, anonymous, dead);
-            Assert.Equal(new[] { "1", anonymous + " Anonymous", all, all }, result);
+            Assert.Equal(new[] { "2", anonymous + " Anonymous", anonymous + " Anonymous", all, all }, result);
         }
     }
 }

@@ -31,6 +31,7 @@ namespace TELBENIX.Framework.WebProxy
         public void ExcuteByAnonymousHosts(Action<List<WebProxyHost>> callback)
         {
             Callback = callback;
+            checkcount = 0;
 
             //设置线程池最大线程数
             ThreadPool.SetMaxThreads(50, 1000 * 10);
@@ -65,8 +66,6 @@ namespace TELBENIX.Framework.WebProxy
             // per run.
             lock (lockobj)
             {
-                // The counter is never reset, so a second call on the same instance does not run
-                // the callback again.
                 checkcount++;
                 if (checkcount >= this.Hosts.Count)
                 {
