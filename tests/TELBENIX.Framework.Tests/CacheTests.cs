@@ -10,8 +10,9 @@ namespace TELBENIX.Framework.Tests
 {
     public class CacheTests
     {
-        // Under Mono, HttpRuntime (NetCache's store) swaps the process's configuration system for the web one,
-        // so each test runs in an application domain of its own and App.config stays readable for the others.
+        // Under Mono, where the domain's configuration file is not the program's own <exe>.config (as in the test host),
+        // HttpRuntime (NetCache's store) swaps the domain's configuration system for the web one, so each test runs in
+        // an application domain of its own and App.config stays readable for the others.
         static void InOwnDomain(CrossAppDomainDelegate body, bool entLib = false)
         {
             var domain = AppDomain.CreateDomain("cache", null, AppDomain.CurrentDomain.SetupInformation);
