@@ -1,4 +1,4 @@
-// 替身：NVelocity 的模板（见 VelocityContext.cs 顶部说明：只合并引用，不支持指令）。
+// Part of the NVelocity stand-in: the template (see the top of VelocityContext.cs: references only, no directives).
 using System;
 using System.Collections;
 using System.IO;
@@ -12,7 +12,7 @@ namespace NVelocity
     /// </summary>
     public class Template
     {
-        // $ 后可有 !，可有 {}；名称为 ASCII 标识符，可用 . 连接属性名
+        // $ may be followed by ! and by {}; the name is an ASCII identifier, property names may be joined with .
         private static readonly Regex _reference = new Regex(
             @"\$(!?)(\{)?([A-Za-z_][A-Za-z0-9_]*(?:\.[A-Za-z_][A-Za-z0-9_]*)*)(?(2)\})");
 

@@ -1,7 +1,8 @@
-// 替身：代替 NuGet 上没有的 NVelocity 模板引擎，只含 NVelocityTemplate 调用的成员。
-// 只合并引用：$name、${name}、$!name、$!{name} 以及点号属性路径（$order.Customer.Name，经对象属性或 IDictionary 项）；
-// 解析不到的引用原样保留，$! 形式输出空。
-// 不支持任何指令（#if、#foreach、#set、#macro 等原样输出）、方法调用、索引、转义和宏；只有文件资源加载器。
+// Stand-in for the NVelocity template engine, which NuGet does not serve; it holds only the members NVelocityTemplate calls.
+// It merges references only: $name, ${name}, $!name, $!{name} and dotted property paths ($order.Customer.Name, through
+// object properties or IDictionary entries); a reference that cannot be resolved is kept as written, the $! forms give "".
+// No directives (#if, #foreach, #set, #macro and the rest are output as written), method calls, indexes, escapes or
+// macros; the file resource loader is the only one.
 using System.Collections.Generic;
 
 namespace NVelocity

@@ -1,4 +1,4 @@
-// 替身：NVelocity 的引擎（见 VelocityContext.cs 顶部说明：只合并引用，不支持指令，只有文件资源加载器）。
+// Part of the NVelocity stand-in: the engine (see the top of VelocityContext.cs: references only, no directives, file resource loader only).
 using System.Collections.Generic;
 using System.IO;
 using System.Text;

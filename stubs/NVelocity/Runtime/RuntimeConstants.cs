@@ -1,4 +1,4 @@
-// 替身：NVelocity 的运行时属性名（见 VelocityContext.cs 顶部说明）。
+// Part of the NVelocity stand-in: the runtime property names (see the top of VelocityContext.cs).
 namespace NVelocity.Runtime
 {
     /// <summary>
