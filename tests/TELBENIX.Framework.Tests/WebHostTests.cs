@@ -30,7 +30,7 @@ namespace TELBENIX.Framework.Tests
                     break;
                 default:
                     var p = WebPrincipal.From(context);
-                    context.Response.Write(p == null ? "null" : string.Join(",", p.Identity.Name, p.UserInfo.Id, p.UserInfo.UserName, p.UserInfo.UserRole, ApplicationContext.User == p));
+                    context.Response.Write(p == null ? "null" : string.Join(",", p.Identity.Name, p.UserInfo.Id, p.UserInfo.UserName, p.UserInfo.UserRole, ApplicationContext.User == p, p.IsInRole("admin")));
                     break;
             }
         }
@@ -101,7 +101,8 @@ namespace TELBENIX.Framework.Tests
         {
             string cookie = _host.Get("do=save")[1];
             Assert.StartsWith("TXAUTH=", cookie);
-            Assert.Equal("bob,7,Bob,admin,True", _host.Get("", cookie.Split(';')[0])[0]);
+            Assert.Contains("HttpOnly", cookie);
+            Assert.Equal("bob,7,Bob,admin,True,True", _host.Get("", cookie.Split(';')[0])[0]);
         }
 
         [Theory]

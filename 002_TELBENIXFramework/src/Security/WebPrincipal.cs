@@ -76,6 +76,7 @@ namespace TELBENIX.Framework.Security
                         UserName = userArr[1].Trim(),
                         UserRole = userArr[2].Trim()
                     };
+                    customIdentity.Roles.Add(principal.UserInfo.UserRole);
                 }
             }
 
@@ -107,6 +108,8 @@ namespace TELBENIX.Framework.Security
 
             string authTicket = FormsAuthentication.Encrypt(webAuthTicket);
             var authCookie = new HttpCookie(FormsAuthentication.FormsCookieName, authTicket);
+            authCookie.HttpOnly = true;
+            authCookie.Secure = FormsAuthentication.RequireSSL;
 
             // The domain has to match the one used in Clear, or the browser treats the two as
             // different cookies and sign-out does not remove this one.
