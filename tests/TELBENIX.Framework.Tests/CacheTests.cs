@@ -145,8 +145,8 @@ namespace TELBENIX.Framework.Tests
             action.Get<string>(key);
             Assert.Equal(2, action.Reads);
             action.Valid = false;
-            Assert.Null(action.Get<string>(Guid.NewGuid().ToString()));
-            Assert.Equal(2, action.Reads);
+            Assert.Equal("产品" + key, action.Get<string>(key));
+            Assert.Equal(3, action.Reads);
         }
     }
 }

@@ -104,11 +104,11 @@ namespace TELBENIX.Framework.Service
             if (string.IsNullOrEmpty(key))
                 return null;
 
-            // When the hit condition fails, null is returned and the repository is never
-            // consulted.
+            // When the hit condition fails, the cache is bypassed and the value comes straight
+            // from the repository.
             if (!IsValid())
             {
-                return null;
+                return GetFromRepository<T>(key);
             }
 
             T result = GetFromCache<T>(key);
