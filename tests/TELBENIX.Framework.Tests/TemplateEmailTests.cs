@@ -63,22 +63,12 @@ namespace TELBENIX.Framework.Tests
         [Fact]
         public void SendsTemplateMailWithAttachment()
         {
-            int port = FreePort.Next();
+            int port;
             string attachment = Path.GetTempFileName();
-            ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            using (Process server = Process.Start(psi))
+            using (Process server = StartSmtp(out port))
             {
                 try
                 {
-                    for (int i = 0; ; i++)
-                    {
-                        try { using (new TcpClient("127.0.0.1", port)) break; }
-                        catch (SocketException) when (i < 100) { Thread.Sleep(100); }
-                    }
                     IEmail mail = EmailManager.CreateEmail();
                     mail.Sender.SmtpHost = "127.0.0.1";
                     mail.Sender.SmtpPort = port;
@@ -90,6 +80,8 @@ namespace TELBENIX.Framework.Tests
                     mail.Content.Template.AddData(new Order { Customer = new Customer { Name = "李四" } });
                     mail.Content.Attachments.Add(attachment);
                     Assert.True(mail.Send());
+                    // The attachment's file is released once the mail is sent.
+                    File.WriteAllText(attachment, "sent");
                 }
                 finally
                 {
@@ -104,6 +96,64 @@ namespace TELBENIX.Framework.Tests
                     RegexOptions.IgnoreCase).Groups[1].Value;
                 Assert.Contains("Dear 李四", Encoding.UTF8.GetString(Convert.FromBase64String(body)));
             }
+        }
+
+        /// <summary>未设 SmtpHost 时按配置文件 system.net/mailSettings 的主机与端口发送（在以该文件为配置的域中）。</summary>
+        [Fact]
+        public void SendsByConfiguredSmtpWhenHostIsUnset()
+        {
+            int port;
+            using (Process server = StartSmtp(out port))
+            {
+                string config = Path.GetTempFileName();
+                File.WriteAllText(config, "<configuration><system.net><mailSettings><smtp><network host=\"127.0.0.1\" port=\""
+                    + port + "\"/></smtp></mailSettings></system.net></configuration>");
+                AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+                setup.ConfigurationFile = config;
+                AppDomain domain = AppDomain.CreateDomain("mail", null, setup);
+                try
+                {
+                    domain.DoCallBack(SendWithoutHost);
+                }
+                finally
+                {
+                    AppDomain.Unload(domain);
+                    File.Delete(config);
+                    server.Kill();
+                }
+                Assert.Contains("Subject: Configured", server.StandardOutput.ReadToEnd());
+            }
+        }
+
+        static void SendWithoutHost()
+        {
+            IEmail mail = EmailManager.CreateEmail();
+            mail.Sender.SenderEmailAddress = "from@example.com";
+            mail.Content.ReceiveEmail = "a@example.com";
+            mail.Content.Caption = "Configured";
+            mail.Content.Content = "body";
+            if (!mail.Send())
+            {
+                throw new InvalidOperationException(mail.ErrorMsg);
+            }
+        }
+
+        /// <summary>aiosmtpd on a free port, printing each message it receives; returns once it accepts connections.</summary>
+        static Process StartSmtp(out int port)
+        {
+            port = FreePort.Next();
+            ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            Process server = Process.Start(psi);
+            for (int i = 0; ; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) break; }
+                catch (SocketException) when (i < 100) { Thread.Sleep(100); }
+            }
+            return server;
         }
 
         /// <summary>缺标题、内容或收件人：Send() 为 false，ErrorMsg 说明原因，且不连服务器（端口上没有服务，发送会抛异常）。</summary>

@@ -62,11 +62,15 @@ namespace TELBENIX.Framework.Email
             // SetSsl must run before the client is built, because CreateSmtpClient copies
             // EnableSsl from the sender.
             SetSsl();
-            SmtpClient client = CreateSmtpClient();
-            MailMessage msg = CreateMailMessage();
-            // Failures from the SMTP server are thrown from here, not reported through ErrorMsg or
-            // the return value.
-            client.Send(msg);
+            using (SmtpClient client = CreateSmtpClient())
+            using (MailMessage msg = CreateMailMessage())
+            // Mono's MailMessage.Dispose leaves the attachments' files open, so they are disposed too.
+            using (msg.Attachments)
+            {
+                // Failures from the SMTP server are thrown from here, not reported through ErrorMsg
+                // or the return value.
+                client.Send(msg);
+            }
             return true;
         }
 
@@ -109,9 +113,9 @@ namespace TELBENIX.Framework.Email
             SmtpClient smtp = new SmtpClient();
             smtp.UseDefaultCredentials = false;
             smtp.EnableSsl = _sender.EnableSsl;
-            // With an empty host the client keeps its defaults from configuration and no
+            // With a null or empty host the client keeps its defaults from configuration and no
             // credentials are set.
-            if (_sender.SmtpHost != string.Empty)
+            if (!string.IsNullOrEmpty(_sender.SmtpHost))
             {
                 smtp.Host = _sender.SmtpHost;
                 smtp.Port = _sender.SmtpPort;
@@ -147,7 +151,7 @@ namespace TELBENIX.Framework.Email
         private void SetSsl()
         {
             // Any host containing "gmail" forces SSL on, overriding what the caller set.
-            if (_sender.SmtpHost.Contains("gmail"))
+            if (_sender.SmtpHost != null && _sender.SmtpHost.Contains("gmail"))
             {
                 _sender.EnableSsl = true;
             }
