@@ -154,9 +154,9 @@ namespace TELBENIX.Framework.Helper
             // one.
             bytes = System.Text.Encoding.Default.GetBytes(text.ToString());
 
-            // A first byte of 127 or less is a single-byte character such as ASCII, which has no
-            // second byte to read.
-            if (bytes[0] <= 127) return text.ToString();
+            // A single byte, or a first byte of 127 or less, is a single-byte character such as
+            // ASCII, which has no second byte to read.
+            if (bytes.Length < 2 || bytes[0] <= 127) return text.ToString();
 
             // Combines lead and trail byte into one number. Example: bytes 0xB0 and 0xA1 give 176
             // * 256 + 161 = 45217, the first value of the "A" range.
@@ -327,6 +327,7 @@ namespace TELBENIX.Framework.Helper
         /// <returns></returns>
         public static string FirstCharToUpper(string text)
         {
+            if (text.Length == 0) return text;
             string a = text.Substring(0, 1).ToUpper();
             return a + text.Substring(1, text.Length - 1);
         }
