@@ -31,8 +31,16 @@ namespace TELBENIX.Framework.Helper
         {
             ServiceHost host = new ServiceHost(serviceType, baseAddresses);
             // Open throws if the configuration is invalid or an address is in use; the host is
-            // then not returned and nobody closes it.
-            host.Open();
+            // then aborted and the error passed on.
+            try
+            {
+                host.Open();
+            }
+            catch (Exception)
+            {
+                host.Abort();
+                throw;
+            }
             return host;
         }
 
@@ -116,16 +124,16 @@ namespace TELBENIX.Framework.Helper
                 if (proxy is ICommunicationObject)
                 {
                     ICommunicationObject channelObject = proxy as ICommunicationObject;
-                    // A faulted channel cannot be closed, since Close would throw; the method
-                    // returns without aborting or disposing it.
+                    // A faulted channel cannot be closed, since Close would throw; it is aborted
+                    // instead.
                     if (channelObject.State == CommunicationState.Faulted)
                     {
+                        channelObject.Abort();
                         return;
                     }
 
                     // Close waits for pending work to finish and can throw a timeout or
-                    // communication error, which propagates because only the faulted case is
-                    // caught.
+                    // communication error; the channel is then aborted and the error propagates.
                     channelObject.Close();
 
                     //释放资源 防止发生异常错误     1个内核对象 已被进程 错误
@@ -140,6 +148,11 @@ namespace TELBENIX.Framework.Helper
             {
                 // This rethrow resets the stack trace to this line.
                 throw ex;
+            }
+            catch (Exception)
+            {
+                ((ICommunicationObject)proxy).Abort();
+                throw;
             }
         }
     }

@@ -137,21 +137,23 @@ namespace TELBENIX.Framework.Helper
                     requestStream.Write(bytes, 0, bytes.Length);
                     requestStream.Close();
                 }
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                MemoryStream stream2 = new MemoryStream();
-                long count = 0L;
-                byte[] buffer3 = new byte[0x400];
-                for (int i = responseStream.Read(buffer3, 0, buffer3.Length); i > 0; i = responseStream.Read(buffer3, 0, buffer3.Length))
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
-                    count = i + count;
-                    stream2.Write(buffer3, 0, i);
+                    Stream responseStream = response.GetResponseStream();
+                    MemoryStream stream2 = new MemoryStream();
+                    long count = 0L;
+                    byte[] buffer3 = new byte[0x400];
+                    for (int i = responseStream.Read(buffer3, 0, buffer3.Length); i > 0; i = responseStream.Read(buffer3, 0, buffer3.Length))
+                    {
+                        count = i + count;
+                        stream2.Write(buffer3, 0, i);
+                    }
+                    string xmldata = Encoding.GetEncoding(this.ChartSet).GetString(stream2.ToArray());
+                    local = this.Parse(xmldata);
+                    responseStream.Close();
+                    stream2.Close();
+                    response.Close();
                 }
-                string xmldata = Encoding.GetEncoding(this.ChartSet).GetString(stream2.ToArray());
-                local = this.Parse(xmldata);
-                responseStream.Close();
-                stream2.Close();
-                response.Close();
             }
             catch (Exception)
             {

@@ -15,7 +15,7 @@ namespace System.Collections.Generic
 
             for (int i = 0; i < array.Count; i++)
             {
-                sb.Append(array[i].ToString());
+                sb.Append(array[i]);
 
                 if (i < array.Count - 1)
                 {
